@@ -73,7 +73,7 @@ namespace ConsoleApplication1.Tests
         }
 
         [Fact]
-        public void SumIsTakenStrictlyBetweenTheFirstAndTheLastPositive()
+        public void SumIsTakenStrictlyBetweenTheFirstAndTheLastPositive_OrItsMessageIsPrinted()
         {
             // The zero move reorders the printed array where it holds a 0, so such a run is retried.
             double[] values;
@@ -89,12 +89,8 @@ namespace ConsoleApplication1.Tests
             int last = Array.FindLastIndex(values, v => v > 0);
             double expected = values.Skip(first + 1).Take(last - first - 1).Sum();
             Assert.Equal(expected, Parse(LineAfter(output, SumPrefix)), 9);
-        }
 
-        [Fact]
-        public void TooFewPositivesPrintTheirMessage()
-        {
-            // With two elements the number of positives alone picks the message.
+            // With two elements the number of positives alone picks the message, and no sum is printed.
             string[] messages =
             {
                 "В массиве нет положительных элементов",
@@ -103,7 +99,7 @@ namespace ConsoleApplication1.Tests
             };
             for (int run = 0; run < 10; run++)
             {
-                var (output, _) = Run("2\n");
+                output = Run("2\n").Output;
                 int positives = PrintedArray(output).Count(v => v > 0);
                 Assert.Equal(new[] { messages[positives] }, messages.Where(output.Contains));
                 Assert.DoesNotContain(SumPrefix, output);
