@@ -38,16 +38,16 @@ namespace ConsoleApplication1.Tests
 
         static double Parse(string text) => double.Parse(text, CultureInfo.InvariantCulture);
 
-        static string LineAfter(string output, string prefix)
+        // The text that follows prefix, on the next line where prefix ends its own.
+        static string TextAfter(string output, string prefix)
         {
-            var lines = output.Split('\n');
-            int i = Array.FindIndex(lines, l => l.Contains(prefix));
-            Assert.True(i >= 0, "no line with \"" + prefix + "\" in:\n" + output);
-            return prefix == ArrayHeader ? lines[i + 1] : lines[i].Substring(lines[i].IndexOf(prefix) + prefix.Length).Trim();
+            int i = output.IndexOf(prefix);
+            Assert.True(i >= 0, "no \"" + prefix + "\" in:\n" + output);
+            return output.Substring(i + prefix.Length).TrimStart('\n').Split('\n')[0].Trim();
         }
 
         static double[] PrintedArray(string output) =>
-            LineAfter(output, ArrayHeader).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Parse).ToArray();
+            TextAfter(output, ArrayHeader).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(Parse).ToArray();
 
         [Fact]
         public void BadEntriesReprompt_AndTheFifthEndsWithACountdown()
@@ -69,7 +69,7 @@ namespace ConsoleApplication1.Tests
         public void MinimumIsTheSmallestPrintedValue()
         {
             var (output, _) = Run("20\n");
-            Assert.Equal(PrintedArray(output).Min(), Parse(LineAfter(output, MinPrefix)));
+            Assert.Equal(PrintedArray(output).Min(), Parse(TextAfter(output, MinPrefix)));
         }
 
         [Fact]
@@ -88,7 +88,7 @@ namespace ConsoleApplication1.Tests
             int first = Array.FindIndex(values, v => v > 0);
             int last = Array.FindLastIndex(values, v => v > 0);
             double expected = values.Skip(first + 1).Take(last - first - 1).Sum();
-            Assert.Equal(expected, Parse(LineAfter(output, SumPrefix)), 9);
+            Assert.Equal(expected, Parse(TextAfter(output, SumPrefix)), 9);
 
             // With two elements the number of positives alone picks the message, and no sum is printed.
             string[] messages =
