@@ -6,8 +6,8 @@ namespace ConsoleApplication1
     class Program
     {
         /// <summary>
-        /// Reads a non-negative integer, re-prompting after each bad entry; after the fifth failure
-        /// it counts down and ends the process, so it only returns a value that parsed as zero or
+        /// Reads a positive integer, re-prompting after each bad entry; after the fifth failure
+        /// it counts down and ends the process, so it only returns a value that parsed as one or
         /// more.
         /// </summary>
         private static int parse(string message)
@@ -24,9 +24,9 @@ namespace ConsoleApplication1
                     notCorrect = true;
                     str = Console.ReadLine();
                     result = int.Parse(str);
-                    // A negative number is thrown so that it goes through the same catch path as
-                    // text that fails to parse.
-                    if (result < 0)
+                    // Zero or a negative number is thrown so that it goes through the same catch path
+                    // as text that fails to parse.
+                    if (result <= 0)
                     {
                         throw new ArithmeticException();
                     }

@@ -52,7 +52,7 @@ namespace ConsoleApplication1.Tests
         [Fact]
         public void BadEntriesReprompt_AndTheFifthEndsWithACountdown()
         {
-            var (output, _) = Run("abc\n-3\nx\n1.5\n3\n");
+            var (output, _) = Run("abc\n-3\n0\n1.5\n3\n");
             Assert.Equal(4, output.Split(BadEntry).Length - 1);
             Assert.Equal(3, PrintedArray(output).Length);
 
