@@ -128,12 +128,12 @@ namespace ConsoleApplication1
             }
             if (calculate)
             {
-                double umma = 0;
+                double summa = 0;
                 for (int i = (firstPosId + 1); i < lastPos; i++)
                 {
-                    umma += massiv[i];
+                    summa += massiv[i];
                 }
-                Console.WriteLine("Сумма эл. массива между первым и последним положительным элементом равна " + umma);
+                Console.WriteLine("Сумма эл. массива между первым и последним положительным элементом равна " + summa);
             }
             // wi is the next slot for a zero. The swap can reorder nonzero values: [3,0,5,0]
             // becomes [0,3,5,0] and then [0,0,5,3].
