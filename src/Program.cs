@@ -86,11 +86,11 @@ namespace ConsoleApplication1
             Console.WriteLine("Минимальный элемент массива: " + min);
             // Positive infinity marks "not found yet"; each search loop stops as soon as its value
             // changes.
-            double numA = double.PositiveInfinity;
-            double firstPos = numA;
+            double notFound = double.PositiveInfinity;
+            double firstPos = notFound;
             int lastPos = 0;
             int firstPosId = 0;
-            for (int i = 0; i < N && firstPos == numA; i++)
+            for (int i = 0; i < N && firstPos == notFound; i++)
             {
                 if (massiv[i] > 0)
                 {
@@ -98,8 +98,8 @@ namespace ConsoleApplication1
                     firstPosId = i;
                 }
             }
-            double lastPosNum = numA;
-            for (int i = N - 1; i >= 0 && lastPosNum == numA; i--)
+            double lastPosNum = notFound;
+            for (int i = N - 1; i >= 0 && lastPosNum == notFound; i--)
             {
                 if (massiv[i] > 0)
                 {
@@ -110,7 +110,7 @@ namespace ConsoleApplication1
 
             }
             bool calculate = true;
-            if (firstPos == numA)
+            if (firstPos == notFound)
             {
                 Console.WriteLine("В массиве нет положительных элементов");
                 calculate = false;
