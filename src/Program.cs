@@ -88,7 +88,7 @@ namespace ConsoleApplication1
             // changes.
             double notFound = double.PositiveInfinity;
             double firstPos = notFound;
-            int lastPos = 0;
+            int lastPosId = 0;
             int firstPosId = 0;
             for (int i = 0; i < N && firstPos == notFound; i++)
             {
@@ -103,7 +103,7 @@ namespace ConsoleApplication1
             {
                 if (massiv[i] > 0)
                 {
-                    lastPos = i;
+                    lastPosId = i;
                     lastPosNum = massiv[i];
                 }
 
@@ -115,13 +115,13 @@ namespace ConsoleApplication1
                 Console.WriteLine("В массиве нет положительных элементов");
                 calculate = false;
             }
-            else if (firstPosId == lastPos)
+            else if (firstPosId == lastPosId)
             {
                 Console.WriteLine("В массиве только один положительный элемент");
                 calculate = false;
             }
             // The sum excludes both end elements, so adjacent positives leave nothing to add.
-            if (((firstPosId + 1) == lastPos))
+            if (((firstPosId + 1) == lastPosId))
             {
                 Console.WriteLine("Последнее положительное идет сразу за первым");
                 calculate = false;
@@ -129,7 +129,7 @@ namespace ConsoleApplication1
             if (calculate)
             {
                 double summa = 0;
-                for (int i = (firstPosId + 1); i < lastPos; i++)
+                for (int i = (firstPosId + 1); i < lastPosId; i++)
                 {
                     summa += massiv[i];
                 }
