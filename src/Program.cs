@@ -148,11 +148,9 @@ namespace ConsoleApplication1
                 }
             }
             Console.WriteLine("Отсортированный массив:");
-            foreach (double i in massiv)
+            foreach (double element in massiv)
             {
-                
-                double j= (double)i;
-                Console.Write(j + "  ");
+                Console.Write(element + "  ");
             }
             Console.WriteLine();
         }
